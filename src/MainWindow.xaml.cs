@@ -32,6 +32,7 @@ namespace NityaDarshan2
         private List<string> GuruDarshanFileList;
         private List<ScheduleItem> SatsangScheduleList;
         private System.Windows.Forms.NotifyIcon ni;
+        private IndianCitiesList cities;
 
         public MainWindow()
         {
@@ -49,6 +50,8 @@ namespace NityaDarshan2
                                                  });
 
             InitializeComponent();
+            cities = new IndianCitiesList(((XmlDataProvider)FindResource("userSettings")).Document);
+            showCities();
             
             ni = new System.Windows.Forms.NotifyIcon();
             ni.Visible = true;
@@ -269,12 +272,32 @@ namespace NityaDarshan2
 
         private void btnAdd_Click(object sender, RoutedEventArgs e)
         {
-
+            moveCity(lstBox_Cities_Source, true);
         }
 
         private void btnRemove_Click(object sender, RoutedEventArgs e)
         {
+            moveCity(lstBox_Cities_Target, false);
+        }
 
+        /// <summary>
+        /// Moves the city selected in the given list to the other one. With nothing selected,
+        /// nothing changes.
+        /// </summary>
+        private void moveCity(ListBox from, bool select)
+        {
+            var city = from.SelectedItem as IndianCities;
+            if (city == null)
+                return;
+
+            cities.Choose(city, select);
+            showCities();
+        }
+
+        private void showCities()
+        {
+            lstBox_Cities_Source.ItemsSource = cities.GetCities(false);
+            lstBox_Cities_Target.ItemsSource = cities.GetCities(true);
         }
 
         private void saveConfig_click(object sender, RoutedEventArgs e)
