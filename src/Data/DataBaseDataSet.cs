@@ -47,25 +47,30 @@ namespace NityaDarshan2.Data
             IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         }
 
-        public class AmawasRow : DataRow
+        /// <summary>
+        /// A row whose Day is the text of a date.
+        /// </summary>
+        public abstract class DayRow : DataRow
+        {
+            protected DayRow(DataRowBuilder builder) : base(builder) { }
+
+            public string Day => (string)this["Day"];
+        }
+
+        public class AmawasRow : DayRow
         {
             internal AmawasRow(DataRowBuilder builder) : base(builder) { }
-
-            public string Day => (string)this["Day"];
         }
 
-        public class PunamRow : DataRow
+        public class PunamRow : DayRow
         {
             internal PunamRow(DataRowBuilder builder) : base(builder) { }
-
-            public string Day => (string)this["Day"];
         }
 
-        public class HolidayRow : DataRow
+        public class HolidayRow : DayRow
         {
             internal HolidayRow(DataRowBuilder builder) : base(builder) { }
 
-            public string Day => (string)this["Day"];
             public string Name => (string)this["Name"];
         }
     }
