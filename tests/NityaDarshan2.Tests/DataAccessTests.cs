@@ -23,11 +23,11 @@ namespace NityaDarshan2.Tests
         public void UpdateHolidayListSwitchesToTheAskedMonth()
         {
             DataAccess.UpdateHolidayList(12, 2026);
-            Assert.True(DataAccess.HolidayDict.ContainsKey(new DateTime(2026, 12, 24)));
+            Assert.True(DataAccess.HolidayDict.ContainsKey(new DateTime(2026, 12, 23)));
 
             DataAccess.UpdateHolidayList(10, 2027);
             Assert.Equal("Ashvin Amawas (Diwali)", DataAccess.HolidayDict[new DateTime(2027, 10, 29)]);
-            Assert.False(DataAccess.HolidayDict.ContainsKey(new DateTime(2026, 12, 24)));
+            Assert.False(DataAccess.HolidayDict.ContainsKey(new DateTime(2026, 12, 23)));
             Assert.False(DataAccess.HolidayDict.ContainsKey(new DateTime(2027, 10, 28)));
         }
     }

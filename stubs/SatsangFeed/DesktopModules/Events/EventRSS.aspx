@@ -8,7 +8,7 @@
     <description>Coming satsang programmes</description>
     <item>
       <title>Margashirsha Punam</title>
-      <description>Punam Darashan on 24 December 2026, from 7:00 am.</description>
+      <description>Punam Darashan on 23 December 2026, from 7:00 am.</description>
     </item>
     <item>
       <title>Weekly Satsang</title>
