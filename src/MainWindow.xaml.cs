@@ -36,8 +36,9 @@ namespace NityaDarshan2
 
         public MainWindow()
         {
-           // An argument "/u=<path>" starts msiexec on that package and shuts this app down. The
-           // key is compared case-insensitively.
+           // An argument "/u=<path>" starts msiexec on that package and shuts this app down
+           // without building the window. The key is compared case-insensitively.
+           bool updating = false;
            Environment.GetCommandLineArgs().ToList().ForEach(a => { if (a.Split('=')[0].ToLower() == "/u")
                                                     {
                                                          var installFile = a.Split('=')[1];
@@ -46,8 +47,11 @@ namespace NityaDarshan2
                                                          Process process = Process.Start(processInfo);
                                                          this.Close();
                                                          Application.Current.Shutdown();
+                                                         updating = true;
                                                     }
                                                  });
+            if (updating)
+                return;
 
             InitializeComponent();
             cities = new IndianCitiesList(((XmlDataProvider)FindResource("userSettings")).Document);
