@@ -44,7 +44,7 @@ namespace NityaDarshan2
                                                          var installFile = a.Split('=')[1];
                                                          var folderPath = Environment.GetFolderPath(Environment.SpecialFolder.System);
                                                          ProcessStartInfo processInfo = new ProcessStartInfo(folderPath + "\\msiexec.exe", "/i \"" + installFile + "\"");
-                                                         Process process = Process.Start(processInfo);
+                                                         Process.Start(processInfo);
                                                          this.Close();
                                                          Application.Current.Shutdown();
                                                          updating = true;
@@ -135,7 +135,7 @@ namespace NityaDarshan2
                     .Select(s => s.Description).ToList()
                     .ForEach(ps => { punams.Append(ps + "\n");});
             }
-            return punams.ToString();;
+            return punams.ToString();
         }
 
         private void loadSatsangSchedule()
