@@ -239,7 +239,7 @@ namespace NityaDarshan2
            
         }
 
-        private void ImageList_MouseUp(object sender, MouseButtonEventArgs e)
+        private void DarshanImage_MouseUp(object sender, MouseButtonEventArgs e)
         {
             loadGuruDarshan();
         }
@@ -250,7 +250,7 @@ namespace NityaDarshan2
             // same image.
             Random random = new Random();
             int randomIdx = random.Next(GuruDarshanFileList.Count);
-            this.ImageList.Source = new BitmapImage(new Uri(GuruDarshanFileList[randomIdx]));
+            this.DarshanImage.Source = new BitmapImage(new Uri(GuruDarshanFileList[randomIdx]));
         }
 
         private void LiveTab_SelectionChanged(object sender, SelectionChangedEventArgs e)
