@@ -195,7 +195,7 @@ namespace NityaDarshan2
             DataAccess.UpdateHolidayList(this.Calendar1.DisplayDate.Month, this.Calendar1.DisplayDate.Year);
         }
 
-        public void HideScriptErrors(WebBrowser wb, bool Hide)
+        public void HideScriptErrors(WebBrowser wb, bool hide)
         {
             // Uses reflection to reach the private ActiveX browser and set Silent, which
             // suppresses script error dialogs. It returns quietly if the field or object is
@@ -206,7 +206,7 @@ namespace NityaDarshan2
             object objComWebBrowser = fiComWebBrowser.GetValue(wb);
             if (objComWebBrowser == null)
                 return;
-            objComWebBrowser.GetType().InvokeMember("Silent", BindingFlags.SetProperty, null, objComWebBrowser, new object[] { Hide });
+            objComWebBrowser.GetType().InvokeMember("Silent", BindingFlags.SetProperty, null, objComWebBrowser, new object[] { hide });
         }
 
         private void webBrowser1_Navigated(object sender, NavigationEventArgs e)
